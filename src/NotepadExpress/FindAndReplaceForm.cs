@@ -301,7 +301,7 @@ namespace NotepadExpress
             mainTabControl = mainForm.GetTabControl();
             findComboBox.Text = mainForm.FindText;
             replaceComboBox.Text = mainForm.ReplaceText;
-            if (findType == FindType.FIND)
+            if (findType == FindType.FindOnly)
             {
                 replaceWithLabel.Hide();
                 replaceComboBox.Hide();
@@ -352,7 +352,7 @@ namespace NotepadExpress
                 {
                     if (tp.FindFirst(findComboBox.Text) == true)
                     {
-                        isFound = true; mainForm.Activate(); tp.Select(); tp.ActivateEditor(); break;
+                        isFound = true; mainForm.Activate(); mainTabControl.SelectedTab = tp; tp.ActivateEditor(); break;
                     }
                 }
                 if (!isFound)
@@ -375,9 +375,11 @@ namespace NotepadExpress
                 }
                 else
                 {
-                    if (tp.FindNext(findComboBox.Text) == true)
+                    // A FindNext that fails clears isFound, so the wrap-around question is asked.
+                    isFound = tp.FindNext(findComboBox.Text);
+                    if (isFound == true)
                     {
-                        isFound = true; mainForm.Activate(); tp.ActivateEditor();
+                        mainForm.Activate(); tp.ActivateEditor();
                     }
                 }
                 if (!isFound)
@@ -418,7 +420,7 @@ namespace NotepadExpress
                 // Each tab is selected in turn, so the last tab stays selected afterwards.
                 foreach (TabPageEx tp in mainTabControl.TabPages)
                 {
-                    tp.ReplaceAll(findComboBox.Text, replaceComboBox.Text); mainForm.Activate(); tp.Select(); tp.ActivateEditor();
+                    tp.ReplaceAll(findComboBox.Text, replaceComboBox.Text); mainForm.Activate(); mainTabControl.SelectedTab = tp; tp.ActivateEditor();
                 }
             }
             else if (rangeWholeFile.Checked == true)

@@ -75,6 +75,7 @@ namespace System.Windows.Forms
             this.dlgPreview.Document = this.docPrint;
             this.dlgPreview.Enabled = true;
             this.dlgPreview.Name = "dlgPreview";
+            this.dlgPreview.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.dlgPreview.Visible = false;
             // These start-up bounds fill the primary screen's working area. PrintPreviewDocument
             // overrides them each time it is shown.
@@ -315,34 +316,31 @@ namespace System.Windows.Forms
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                // filePath is assigned before the load is attempted, so if loading fails it still
-                // holds the new path, even though the tab title goes back to "Untitled".
-                filePath = fileDialog.FileName;
-
-                // Opened with byte-order-mark detection on. The whole stream is read first,
-                // because CurrentEncoding reflects the detected encoding only after the reader has
-                // actually read data.
-                StreamReader myStream = new StreamReader(filePath, true);
-
-                while (myStream.Peek() >= 0)
-                {
-                    myStream.Read();
-                }
-
-                // The reader is closed only after the encoding has been captured. An exception
-                // thrown while reading escapes the method and leaves the stream open.
-                fileEncoding = myStream.CurrentEncoding;
-
-                myStream.Close();
+                // filePath and fileEncoding change only once the file is loaded.
+                String fileName = fileDialog.FileName;
+                Encoding encoding;
 
                 try
                 {
+                    // Opened with byte-order-mark detection on. The whole stream is read first,
+                    // because CurrentEncoding reflects the detected encoding only after the reader
+                    // has actually read data. The reader is closed even when reading fails.
+                    using (StreamReader myStream = new StreamReader(fileName, true))
+                    {
+                        while (myStream.Peek() >= 0)
+                        {
+                            myStream.Read();
+                        }
+
+                        encoding = myStream.CurrentEncoding;
+                    }
+
                     // UnicodeEncoding covers UTF-16 only. Every other encoding, UTF-8 included, is
                     // loaded through the PlainText stream type.
-                    if (fileEncoding is UnicodeEncoding)
-                        this.rtbEditor.LoadFile(filePath, RichTextBoxStreamType.UnicodePlainText);
+                    if (encoding is UnicodeEncoding)
+                        this.rtbEditor.LoadFile(fileName, RichTextBoxStreamType.UnicodePlainText);
                     else
-                        this.rtbEditor.LoadFile(filePath, RichTextBoxStreamType.PlainText);
+                        this.rtbEditor.LoadFile(fileName, RichTextBoxStreamType.PlainText);
                 }
                 catch (Exception)
                 {
@@ -350,6 +348,8 @@ namespace System.Windows.Forms
                     return String.Empty;
                 }
 
+                filePath = fileName;
+                fileEncoding = encoding;
                 FileInfo info = new FileInfo(filePath);
                 this.Text = info.Name;
 
@@ -416,21 +416,20 @@ namespace System.Windows.Forms
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                // Assigned before saving, so a failed save still leaves the new path recorded in
-                // filePath.
-                filePath = fileDialog.FileName;
-
                 try
                 {
-                    // Always saved as PlainText, whatever fileEncoding is, and the tab title is
-                    // not updated here. That is left to the caller, which receives the returned
-                    // path.
-                    this.rtbEditor.SaveFile(filePath, RichTextBoxStreamType.PlainText);
+                    // Saved with the same stream type as SaveFile, and the tab title is not
+                    // updated here. That is left to the caller, which receives the returned path.
+                    if (fileEncoding is UnicodeEncoding)
+                        this.rtbEditor.SaveFile(fileDialog.FileName, RichTextBoxStreamType.UnicodePlainText);
+                    else
+                        this.rtbEditor.SaveFile(fileDialog.FileName, RichTextBoxStreamType.PlainText);
                 }
                 catch (Exception)
                 {
                     return String.Empty;
                 }
+
 
                 return filePath;
             }
@@ -519,13 +518,13 @@ namespace System.Windows.Forms
         /// <param name="replaceText">Text to replace.</param>
         public void ReplaceAndFindNext(String findText, String replaceText)
         {
-            if (this.rtbEditor.SelectedText.Length > 0)
+            // The selection is replaced only when it is the text to find, compared as Find
+            // compares, ignoring case. Otherwise only the next one is found.
+            if (String.Compare(this.rtbEditor.SelectedText, findText, true) == 0)
             {
-                // Assigning SelectedText replaces the selection, whether or not it still matches
-                // findText.
                 this.rtbEditor.SelectedText = replaceText;
-                FindNext(findText);
             }
+            FindNext(findText);
         }
 
         /// <summary>
@@ -632,15 +631,16 @@ namespace System.Windows.Forms
         {
             if (lineNumber > 0 && this.rtbEditor.Text.Length > 0)
             {
-                // If lineNumber is past the last line, GetFirstCharIndexFromLine returns -1, and
-                // the column offset is added to that value.
-                Int32 position = this.rtbEditor.GetFirstCharIndexFromLine(lineNumber - 1);
+                // A lineNumber past the last line goes to the last line.
+                Int32 lastLine = this.rtbEditor.GetLineFromCharIndex(this.rtbEditor.TextLength);
+                Int32 line = Math.Min(lineNumber - 1, lastLine);
+                Int32 position = this.rtbEditor.GetFirstCharIndexFromLine(line);
 
                 if (columnNumber > 0)
                 {
-                    // The column is not clamped to the length of the line, so a large column can
-                    // move the caret onto a later line.
-                    position += (columnNumber - 1);
+                    // A column past the end of the line stops at the end of that line.
+                    Int32 lineEnd = (line < lastLine) ? this.rtbEditor.GetFirstCharIndexFromLine(line + 1) - 1 : this.rtbEditor.TextLength;
+                    position += Math.Min(columnNumber - 1, lineEnd - position);
                 }
 
                 this.rtbEditor.Select(position, 0);
