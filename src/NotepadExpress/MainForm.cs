@@ -371,6 +371,7 @@ namespace NotepadExpress
             tp.TextChanged += new EventHandler(this.mainTabControl_SelectedIndexChanged);
             this.mainTabControl.TabPages.Add(tp);
             this.mainTabControl.SelectedTab = tp;
+            tp.ActivateEditor();
         }
 
         /// <summary>
@@ -407,6 +408,7 @@ namespace NotepadExpress
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            TabPage previous = this.mainTabControl.SelectedTab;
             TabPageEx tp = new TabPageEx();
             AddTabPage(tp);
             String path = tp.OpenFile();
@@ -415,6 +417,8 @@ namespace NotepadExpress
             {
                 if (path != null)
                     MessageBox.Show("The file could not be opened.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // The tab shown before goes back first: Mono fails to remove the selected tab.
+                this.mainTabControl.SelectedTab = previous;
                 this.mainTabControl.TabPages.Remove(tp);
                 tp.Dispose();
             }

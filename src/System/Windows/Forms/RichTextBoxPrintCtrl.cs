@@ -24,25 +24,33 @@ namespace System.Windows.Forms
         public int Print(int charFrom, int charTo, PrintPageEventArgs e)
         {
             String text = this.Text.Substring(charFrom, charTo - charFrom);
-            RectangleF area = e.MarginBounds;
             int charactersFitted;
             int linesFilled;
 
-            // Mono's printer surface reports no visible bounds and lays out in points instead of
-            // hundredths of an inch, so the margins are converted to points for it.
+            // Mono's printer surface reports no visible bounds and takes its units for points, so
+            // its hundredths of an inch are scaled to points. It keeps its transform from page to
+            // page, so the scale is set anew on each.
             if (e.Graphics.VisibleClipBounds.IsEmpty)
-                area = new RectangleF(area.X * 0.72f, area.Y * 0.72f, area.Width * 0.72f, area.Height * 0.72f);
+            {
+                e.Graphics.ResetTransform();
+                e.Graphics.ScaleTransform(0.72f, 0.72f);
+            }
 
-            // LineLimit counts only the lines that fit whole inside the margins.
+            // Measured in hundredths of an inch on a screen graphics, as the print preview draws,
+            // so that printed pages break where the preview shows. LineLimit counts only the lines
+            // that fit whole inside the margins.
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
             using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit))
             {
-                e.Graphics.MeasureString(text, this.Font, area.Size, format, out charactersFitted, out linesFilled);
+                graphics.PageUnit = GraphicsUnit.Display;
+                graphics.MeasureString(text, this.Font, e.MarginBounds.Size, format, out charactersFitted, out linesFilled);
             }
 
             // At least one character goes on each page, so printing always comes to an end. The
             // characters counted are drawn with no height limit, so none of them is lost.
             charactersFitted = Math.Max(charactersFitted, Math.Min(1, text.Length));
-            e.Graphics.DrawString(text.Substring(0, charactersFitted), this.Font, Brushes.Black, new RectangleF(area.X, area.Y, area.Width, 0));
+            e.Graphics.DrawString(text.Substring(0, charactersFitted), this.Font, Brushes.Black, new RectangleF(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width, 0));
 
             return charFrom + charactersFitted;
         }

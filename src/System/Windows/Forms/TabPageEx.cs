@@ -430,7 +430,8 @@ namespace System.Windows.Forms
                     return String.Empty;
                 }
 
-
+                // Assigned only once the save has succeeded.
+                filePath = fileDialog.FileName;
                 return filePath;
             }
 
