@@ -110,24 +110,27 @@ namespace NotepadExpress.Tests
             }
         }
 
+        private static int GoTo(MainForm form, int line, int column)
+        {
+            Ui.Answer(dialog =>
+            {
+                Ui.Get<NumericUpDown>(dialog, "lineNumericUpDown").Value = line;
+                Ui.Get<NumericUpDown>(dialog, "columnNumericUpDown").Value = column;
+                Click(dialog, "goButton");
+            });
+            Ui.Menu(form, "goToToolStripMenuItem");
+            return Ui.Editor(Ui.Tab(form)).SelectionStart;
+        }
+
         [Fact]
         public void GoToMovesTheCaretAndStopsAtTheLastLineAndTheLineEnd()
         {
             using (MainForm form = Ui.Start())
             {
-                RichTextBox editor = Ui.Editor(Ui.Tab(form));
-                editor.Text = "one\ntwo\nthree";
-                Assert.Equal(new[] { 5, 8, 3 }, new[] { new[] { 2, 2 }, new[] { 9, 1 }, new[] { 1, 50 } }.Select(lineColumn =>
-                {
-                    Ui.Answer(dialog =>
-                    {
-                        Ui.Get<NumericUpDown>(dialog, "lineNumericUpDown").Value = lineColumn[0];
-                        Ui.Get<NumericUpDown>(dialog, "columnNumericUpDown").Value = lineColumn[1];
-                        Click(dialog, "goButton");
-                    });
-                    Ui.Menu(form, "goToToolStripMenuItem");
-                    return editor.SelectionStart;
-                }));
+                Ui.Editor(Ui.Tab(form)).Text = "one\ntwo\nthree";
+                Assert.Equal(5, GoTo(form, 2, 2));
+                Assert.Equal(8, GoTo(form, 9, 1));
+                Assert.Equal(3, GoTo(form, 1, 50));
             }
         }
     }

@@ -200,7 +200,7 @@ namespace NotepadExpress.Tests
                 RichTextBox editor = Ui.Editor(Ui.Tab(form));
                 editor.Text = "one\ntwo";
                 editor.Select(6, 0);
-                Assert.Equal("Ln 2, Col 3", form.MainMenuStrip.Parent.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+                Assert.Equal("Ln 2, Col 3", form.Controls.OfType<StatusStrip>().Single().Items[0].Text);
             }
         }
 
