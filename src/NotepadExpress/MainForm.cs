@@ -360,7 +360,7 @@ namespace NotepadExpress
             tp.EditorSelectionChanged += delegate(int line, int column)
             {
                 if (tp == this.SelectedTabPage)
-                    this.positionStatusLabel.Text = "Ln " + line + ", Col " + column;
+                    ShowPosition(line, column);
             };
             // A "*" after the title shows that the text changed since it was opened, saved or closed.
             tp.EditorTextChanged += delegate
@@ -372,6 +372,14 @@ namespace NotepadExpress
             this.mainTabControl.TabPages.Add(tp);
             this.mainTabControl.SelectedTab = tp;
             tp.ActivateEditor();
+        }
+
+        /// <summary>
+        /// Method to show the caret's line and column in the status bar.
+        /// </summary>
+        private void ShowPosition(int line, int column)
+        {
+            this.positionStatusLabel.Text = "Ln " + line + ", Col " + column;
         }
 
         /// <summary>
@@ -392,7 +400,7 @@ namespace NotepadExpress
             if (tp != null)
             {
                 this.Text = tp.Text + " - NotepadExpress";
-                this.positionStatusLabel.Text = "Ln " + tp.GetLineNumber() + ", Col " + tp.GetColumnNumber();
+                ShowPosition(tp.GetLineNumber(), tp.GetColumnNumber());
             }
         }
 
