@@ -68,6 +68,13 @@ namespace NotepadExpress.Tests
                 Ui.Get<RadioButton>(dialog, "rangeWholeFile").Checked = true;
                 Click(dialog, "replaceAllButton");
                 Assert.Equal("cow dog cow cow cow", editor.Text);
+
+                editor.Text = "cat cat";
+                Ui.Get<ComboBox>(dialog, "replaceComboBox").Text = "cats";
+                editor.Select(0, 3);
+                Click(dialog, "replaceButton");
+                Assert.Equal("cats cat", editor.Text);
+                Assert.Equal(5, editor.SelectionStart);
                 dialog.Close();
             }
         }

@@ -348,6 +348,8 @@ namespace NotepadExpress
             if (rangeAllFiles.Checked == true)
             {
                 // Only the first tab with a match is selected, because the loop breaks there.
+                // isFound is cleared first, so a search that finds nothing says so.
+                isFound = false;
                 foreach (TabPageEx tp in mainTabControl.TabPages)
                 {
                     if (tp.FindFirst(findComboBox.Text) == true)
@@ -403,10 +405,17 @@ namespace NotepadExpress
                 return;
             }
             TabPageEx tp = (TabPageEx)mainTabControl.SelectedTab;
-            tp.ReplaceAndFindNext(findComboBox.Text, replaceComboBox.Text);
-            // Clearing isFound makes the following Find_Click take the FindFirst path.
-            isFound = false;
-            Find_Click(sender, e);
+            // The search goes on after the replaced text. Only when nothing follows it does
+            // Find_Click take the FindFirst path and start over from the top.
+            isFound = tp.ReplaceAndFindNext(findComboBox.Text, replaceComboBox.Text);
+            if (isFound == true)
+            {
+                mainForm.Activate(); tp.ActivateEditor();
+            }
+            else
+            {
+                Find_Click(sender, e);
+            }
         }
 
         private void ReplaceAll_Click(object sender, EventArgs e)

@@ -517,7 +517,8 @@ namespace System.Windows.Forms
         /// </summary>
         /// <param name="findText">Text to find.</param>
         /// <param name="replaceText">Text to replace.</param>
-        public void ReplaceAndFindNext(String findText, String replaceText)
+        /// <returns>True if the next one is found.</returns>
+        public Boolean ReplaceAndFindNext(String findText, String replaceText)
         {
             // The selection is replaced only when it is the text to find, compared as Find
             // compares, ignoring case. Otherwise only the next one is found.
@@ -525,7 +526,7 @@ namespace System.Windows.Forms
             {
                 this.rtbEditor.SelectedText = replaceText;
             }
-            FindNext(findText);
+            return FindNext(findText);
         }
 
         /// <summary>
