@@ -74,7 +74,7 @@ namespace NotepadExpress
             // 
             this.lineLabel.AutoSize = true;
             this.lineLabel.Location = new System.Drawing.Point(41, 21);
-            this.lineLabel.Name = "label1";
+            this.lineLabel.Name = "lineLabel";
             this.lineLabel.Size = new System.Drawing.Size(37, 13);
             this.lineLabel.TabIndex = 0;
             this.lineLabel.Text = "&Line #";
@@ -91,7 +91,7 @@ namespace NotepadExpress
             // 
             this.columnLabel.AutoSize = true;
             this.columnLabel.Location = new System.Drawing.Point(26, 47);
-            this.columnLabel.Name = "label2";
+            this.columnLabel.Name = "columnLabel";
             this.columnLabel.Size = new System.Drawing.Size(52, 13);
             this.columnLabel.TabIndex = 2;
             this.columnLabel.Text = "&Column #";
@@ -111,10 +111,10 @@ namespace NotepadExpress
             this.Controls.Add(this.columnLabel);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "GotoForm";
+            this.Name = "GotoLineColumnForm";
             this.ShowIcon = false;
             this.Text = "Go To";
-            this.Load += new System.EventHandler(this.GotoForm_Load);
+            this.Load += new System.EventHandler(this.GotoLineColumnForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.columnNumericUpDown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.lineNumericUpDown)).EndInit();
             this.ResumeLayout(false);
@@ -126,7 +126,7 @@ namespace NotepadExpress
             InitializeComponent();
         }
 
-        private void GotoForm_Load(object sender, EventArgs e)
+        private void GotoLineColumnForm_Load(object sender, EventArgs e)
         {
             this.mainForm = (MainForm)Application.OpenForms["MainForm"];
             // The tab is captured once, so Go acts on the tab that was selected when the dialog
