@@ -14,7 +14,7 @@ namespace System.Windows.Forms
     /// </summary>
     class TabPageEx : TabPage
     {
-        private int checkPrint;
+        private int printCharFrom;
         private int lastStart;
         private bool isFound;
 
@@ -154,18 +154,18 @@ namespace System.Windows.Forms
         {
             // Resets the offset at the start of every print or preview run. Without this, a second
             // run would begin where the previous one ended.
-            checkPrint = 0;
+            printCharFrom = 0;
         }
 
         private void docPrint_PrintPage(object sender, PrintPageEventArgs e)
         {
             // Print returns the index of the first character that did not fit on this page. Each
             // page then continues from that index, until the index reaches TextLength.
-            checkPrint = rtbEditor.Print(checkPrint, rtbEditor.TextLength, e);
+            printCharFrom = rtbEditor.Print(printCharFrom, rtbEditor.TextLength, e);
 
             // Example: with TextLength 5000 and 2100 characters printed so far, this page asks for
             // another page. Once the returned index reaches 5000, the run stops.
-            if (checkPrint < rtbEditor.TextLength)
+            if (printCharFrom < rtbEditor.TextLength)
             {
                 e.HasMorePages = true;
             }
@@ -223,8 +223,7 @@ namespace System.Windows.Forms
         {
             // GetLineFromCharIndex is zero-based. The +1 produces the one-based line number shown
             // to the user.
-            int line = this.rtbEditor.GetLineFromCharIndex(this.rtbEditor.SelectionStart);
-            return line + 1;
+            return this.rtbEditor.GetLineFromCharIndex(this.rtbEditor.SelectionStart) + 1;
         }
 
         /// <summary>
@@ -235,8 +234,8 @@ namespace System.Windows.Forms
         {
             // Example: if line 3 starts at index 40 and the caret sits at 45, the column is 45 -
             // 40 + 1 = 6.
-            int col = this.rtbEditor.GetFirstCharIndexFromLine(this.GetLineNumber() - 1);
-            return this.rtbEditor.SelectionStart - col + 1;
+            int lineStart = this.rtbEditor.GetFirstCharIndexFromLine(this.GetLineNumber() - 1);
+            return this.rtbEditor.SelectionStart - lineStart + 1;
         }
 
         /// <summary>
@@ -287,19 +286,17 @@ namespace System.Windows.Forms
         {
             String filter = String.Empty;
 
-            foreach (KeyValuePair<string, string> i in supportedTypes)
+            foreach (KeyValuePair<string, string> type in supportedTypes)
             {
                 // Each entry becomes "Description (*.ext)|*.ext|". For example, the "txt" entry
                 // gives "Text Document (*.txt)|*.txt|".
-                filter += (i.Value + " (*." + i.Key + ")|*." + i.Key + "|");
+                filter += (type.Value + " (*." + type.Key + ")|*." + type.Key + "|");
             }
 
             // Drops the trailing separator, because a filter string must not end with "|". This
             // relies on supportedTypes never being empty, since Substring on an empty string would
             // throw.
-            filter = filter.Substring(0, filter.Length - 1);
-
-            return filter;
+            return filter.Substring(0, filter.Length - 1);
         }
 
         /// <summary>
@@ -325,14 +322,14 @@ namespace System.Windows.Forms
                     // Opened with byte-order-mark detection on. The whole stream is read first,
                     // because CurrentEncoding reflects the detected encoding only after the reader
                     // has actually read data. The reader is closed even when reading fails.
-                    using (StreamReader myStream = new StreamReader(fileName, true))
+                    using (StreamReader reader = new StreamReader(fileName, true))
                     {
-                        while (myStream.Peek() >= 0)
+                        while (reader.Peek() >= 0)
                         {
-                            myStream.Read();
+                            reader.Read();
                         }
 
-                        encoding = myStream.CurrentEncoding;
+                        encoding = reader.CurrentEncoding;
                     }
 
                     // UnicodeEncoding covers UTF-16 only. Every other encoding, UTF-8 included, is
@@ -350,8 +347,7 @@ namespace System.Windows.Forms
 
                 filePath = fileName;
                 fileEncoding = encoding;
-                FileInfo info = new FileInfo(filePath);
-                this.Text = info.Name;
+                this.Text = new FileInfo(filePath).Name;
 
                 return filePath;
             }
