@@ -448,6 +448,6 @@ namespace NotepadExpress
         {
             this.Close();
         }
-    }
         #endregion
+    }
 }
