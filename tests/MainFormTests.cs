@@ -10,7 +10,7 @@ using Xunit;
 namespace NotepadExpress.Tests
 {
     /// <summary>
-    /// The program's jobs, run through the main window's menus as a user runs them.
+    /// The File, Edit and Format menus of the main window, run as a user runs them.
     /// </summary>
     public class MainFormTests
     {
