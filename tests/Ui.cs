@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -92,6 +93,8 @@ namespace NotepadExpress.Tests
         /// </summary>
         public static Action<Form> FileDialog(String path, String button)
         {
+            // Mono's file dialog first shows the Desktop folder and stops on a message box when it is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             return dialog =>
             {
                 dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
